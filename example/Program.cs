@@ -127,15 +127,20 @@ public class Garage
         return Screen();
     }
 
+    public static string Text(GameObject label) => label.GetComponent<UILabel>().text;
+
+    /// <summary>The names of the menu's buttons that are shown.</summary>
+    public string[] Buttons() =>
+        new[] { menu.buyButton, menu.selectButton, menu.customizeButton }.Where(b => b.activeSelf).Select(b => b.name).ToArray();
+
     /// <summary>One line of what the screen shows.</summary>
     public string Screen()
     {
         int car = Array.FindIndex(menu.menuCars, c => c.gameCar == menu.selectedGameCar);
         Color color = panel.cars[car].material.color;
-        string buttons = string.Join(" ", new[] { menu.buyButton, menu.selectButton, menu.customizeButton }.Where(b => b.activeSelf).Select(b => b.name));
-        return $"car {menu.carName.GetComponent<UILabel>().text} | odometer {menu.odometer.GetComponent<UILabel>().text}"
-            + (menu.priceGO.activeSelf ? $" | price {menu.priceValue.GetComponent<UILabel>().text}" : "")
-            + (menu.gameObject.activeSelf ? $" | buttons: {buttons}" : " | colour panel open")
+        return $"car {Text(menu.carName)} | odometer {Text(menu.odometer)}"
+            + (menu.priceGO.activeSelf ? $" | price {Text(menu.priceValue)}" : "")
+            + (menu.gameObject.activeSelf ? $" | buttons: {string.Join(" ", Buttons())}" : " | colour panel open")
             + $" | selected {menu.menuCars[car].name}, colour {color.r} {color.g} {color.b}";
     }
 }

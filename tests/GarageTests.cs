@@ -7,11 +7,6 @@ public class GarageTests
 {
     public GarageTests() => PlayerPrefs.DeleteAll();
 
-    static string[] Shown(Garage garage) =>
-        new[] { garage.menu.buyButton, garage.menu.selectButton, garage.menu.customizeButton }.Where(b => b.activeSelf).Select(b => b.name).ToArray();
-
-    static string Text(GameObject label) => label.GetComponent<UILabel>().text;
-
     [Fact]
     public void OpeningTheGarageShowsTheSavedCarAndEveryCarsColour()
     {
@@ -20,8 +15,8 @@ public class GarageTests
         PlayerPrefs.SetFloat("1rc", 0.2f);
         var garage = new Garage();
 
-        Assert.Equal("Pickup", Text(garage.menu.carName));
-        Assert.Equal(new[] { "Customize" }, Shown(garage));
+        Assert.Equal("Pickup", Garage.Text(garage.menu.carName));
+        Assert.Equal(new[] { "Customize" }, garage.Buttons());
         Assert.Equal(new[] { false, true, false, false }, garage.menu.menuCars.Select(c => c.menuCar.activeSelf));
         Assert.Equal(new Color(0.2f, 1, 1), garage.panel.cars[1].material.color);
         Assert.Equal(new Color(1, 1, 1), garage.panel.cars[0].material.color);
@@ -36,18 +31,18 @@ public class GarageTests
         var garage = new Garage();
 
         garage.Run("next");
-        Assert.Equal(new[] { "Buy" }, Shown(garage));
-        Assert.Equal("20000", Text(garage.menu.priceValue));
+        Assert.Equal(new[] { "Buy" }, garage.Buttons());
+        Assert.Equal("20000", Garage.Text(garage.menu.priceValue));
         garage.Run("next");
-        Assert.Empty(Shown(garage));
-        Assert.Equal("50000", Text(garage.menu.priceValue));
+        Assert.Empty(garage.Buttons());
+        Assert.Equal("50000", Garage.Text(garage.menu.priceValue));
         Assert.True(garage.menu.priceGO.activeSelf);
         garage.Run("next");
-        Assert.Equal("Coupe", Text(garage.menu.carName));
-        Assert.Equal(new[] { "Select" }, Shown(garage));
+        Assert.Equal("Coupe", Garage.Text(garage.menu.carName));
+        Assert.Equal(new[] { "Select" }, garage.Buttons());
         Assert.False(garage.menu.priceGO.activeSelf);
         garage.Run("prev");
-        Assert.Equal("Racer", Text(garage.menu.carName));
+        Assert.Equal("Racer", Garage.Text(garage.menu.carName));
     }
 
     [Fact]
@@ -59,10 +54,10 @@ public class GarageTests
         garage.Run("buy");
 
         Assert.Equal(7000, PlayerPrefs.GetInt("highwayracer_record"));
-        Assert.Equal("7000", Text(garage.menu.odometer));
+        Assert.Equal("7000", Garage.Text(garage.menu.odometer));
         Assert.Equal(1, PlayerPrefs.GetInt("currentcar1status"));
         Assert.Equal(1, PlayerPrefs.GetInt("selectedcar"));
-        Assert.Equal(new[] { "Customize" }, Shown(garage));
+        Assert.Equal(new[] { "Customize" }, garage.Buttons());
     }
 
     [Fact]
@@ -71,11 +66,11 @@ public class GarageTests
         PlayerPrefs.SetInt("currentcar1status", 1);
         var garage = new Garage();
         garage.Run("next");
-        Assert.Equal(new[] { "Select" }, Shown(garage));
+        Assert.Equal(new[] { "Select" }, garage.Buttons());
 
         garage.Run("select");
         Assert.Equal(1, PlayerPrefs.GetInt("selectedcar"));
-        Assert.Equal(new[] { "Customize" }, Shown(garage));
+        Assert.Equal(new[] { "Customize" }, garage.Buttons());
     }
 
     [Fact]
@@ -107,11 +102,11 @@ public class GarageTests
 
         garage.Run("key p");
         Assert.Equal(10500, PlayerPrefs.GetInt("highwayracer_record"));
-        Assert.Equal("10500", Text(garage.menu.odometer));
+        Assert.Equal("10500", Garage.Text(garage.menu.odometer));
 
         garage.Run("key o");
         Assert.Equal(0, PlayerPrefs.GetInt("highwayracer_record"));
-        Assert.Equal("0", Text(garage.menu.odometer));
+        Assert.Equal("0", Garage.Text(garage.menu.odometer));
         Assert.Equal(0, PlayerPrefs.GetInt("currentcar1status"));
         Assert.Equal(1, PlayerPrefs.GetFloat("1rc", 1));
     }
