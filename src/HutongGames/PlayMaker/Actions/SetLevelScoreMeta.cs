@@ -9,16 +9,12 @@ namespace HutongGames.PlayMaker.Actions
 		[Tooltip("Where to store the result")]
 		public FsmFloat levelScore;
 
-		public SetLevelScoreMeta()
-		{
-		}
-		
 		public override void OnEnter()
 		{
 			// Read only once on entry; later changes to the variable are not sent.
-			global::Everyplay.SetMetadata("score", (object) this.levelScore.Value);
+			global::Everyplay.SetMetadata("score", levelScore.Value);
 			// Finish immediately so the state can move on.
-			base.Finish();
+			Finish();
 		}
 	}
 }
